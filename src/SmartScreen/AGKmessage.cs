@@ -1,0 +1,9 @@
+namespace SmartScreen
+{
+	public class AGKmessage
+	{
+		public int Type1;
+		public int Type2;
+		public string Msg;
+	}
+}

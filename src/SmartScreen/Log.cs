@@ -1,0 +1,30 @@
+using System;
+
+namespace SmartScreen
+{
+	static class Log
+	{
+		private static System.IO.StreamWriter sw;
+		private static bool	logFileOpen = false;
+		public static frmSmartScreen parent;
+      
+		//=======================================================================
+		public static void OpenLogFile(){
+			sw = new System.IO.StreamWriter(System.AppDomain.CurrentDomain.BaseDirectory + "\\log.txt",false);          
+			logFileOpen = true;
+		}
+		//=======================================================================
+		public static void openLogFile(string fileName){      
+			sw = new System.IO.StreamWriter(fileName,false);          
+			logFileOpen = true;
+		}
+
+		//=======================================================================
+		public static void Add(string text){
+			if (logFileOpen == false) {
+				OpenLogFile();
+			}
+			sw.WriteLine(text);
+		}
+	}
+}
