@@ -58,7 +58,7 @@ namespace SmartScreen
 			LastPing = DateTime.MinValue;
 			Latency = 0;
 			DataCount = 0;
-			pktMessage = null;
+			pktMessage = new PacketMessage();
 		}
 		//===========================================================================
 		public void Send(string message)

@@ -10,7 +10,7 @@ namespace SmartScreen
       
 		//=======================================================================
 		public static void OpenLogFile(){
-			sw = new System.IO.StreamWriter(System.AppDomain.CurrentDomain.BaseDirectory + "\\log.txt",false);          
+			sw = new System.IO.StreamWriter(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "log.txt"),false);          
 			logFileOpen = true;
 		}
 		//=======================================================================
@@ -25,6 +25,7 @@ namespace SmartScreen
 				OpenLogFile();
 			}
 			sw.WriteLine(text);
+			sw.Flush();
 		}
 	}
 }

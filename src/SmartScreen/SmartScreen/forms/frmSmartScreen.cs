@@ -183,10 +183,10 @@ namespace SmartScreen {
 
     }
     public void processMessage( AGKmessage msg ) {
-      switch ( msg.Type1 ) {
+      switch ( (PktMessageType1)msg.Type1 ) {
 
         case PktMessageType1.GENERIC:
-          switch ( msg.Type2 ) {
+          switch ( (PktMessageType2)msg.Type2 ) {
             case PktMessageType2.GENERIC:
               MessageBox.Show( msg.Msg );
               testVar = 1;
