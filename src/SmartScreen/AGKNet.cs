@@ -180,6 +180,7 @@ namespace SmartScreen
 					{
 						// DISCONNECT
 						Log.Add("Client " + cIndex + " disconnected  (6)");
+						Client[cIndex].workerSocket.Shutdown(SocketShutdown.Both);
 						Client[cIndex].workerSocket.Disconnect(true);
 						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
 							Client[cIndex].Clear();
@@ -200,6 +201,7 @@ namespace SmartScreen
 					{
 						//Log random information for other packets
 						Log.Add("Unknown Packet ID " + Client[cIndex].PacketID + " on client " + cIndex);
+						Client[cIndex].workerSocket.Shutdown(SocketShutdown.Both);
 						Client[cIndex].workerSocket.Disconnect(true);
 						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
 							Client[cIndex].Clear();

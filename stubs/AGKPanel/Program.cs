@@ -23,27 +23,33 @@ namespace AGKPanel {
       }
       NetworkStream stream = client.GetStream();
 
-      //join: the name, then the welcome with our id, then the version request
+      //join with our name; the editor answers with the welcome [1][our id], then the version request [1][1][6]"server"[0]
       byte[] name = Encoding.UTF8.GetBytes( "AGKPanel" );
       stream.Write( BitConverter.GetBytes( name.Length ), 0, 4 );
       stream.Write( name, 0, name.Length );
-      byte[] welcome = Read( stream, 8 );
-      if ( welcome == null || Read( stream, 22 ) == null ) { return 1; }
-      int id = BitConverter.ToInt32( welcome, 4 );
-      Console.WriteLine( "AGKPanel: joined as id " + id );
-
-      Thread input = new Thread( () => SendInput( stream, id ) );
-      input.IsBackground = true;
-      input.Start();
-
-      //each message: [5][from][payload size] then [Type1][Type2][text length][text]
-      while ( true ) {
-        byte[] header = Read( stream, 12 );
-        byte[] payload = header == null ? null : Read( stream, BitConverter.ToInt32( header, 8 ) );
-        if ( payload == null ) { Console.WriteLine( "AGKPanel: editor closed the connection" ); return 0; }
-        string text = Encoding.UTF8.GetString( payload, 12, BitConverter.ToInt32( payload, 8 ) );
-        Console.WriteLine( "AGKPanel: message " + BitConverter.ToInt32( payload, 0 ) + " " + BitConverter.ToInt32( payload, 4 ) + " " + text );
-        if ( text == "END" ) { return 0; }
+      int id = 0;
+      try {
+        while ( true ) {
+          byte[] header = Read( stream, 8 );
+          if ( BitConverter.ToInt32( header, 0 ) == 1 ) {
+            if ( id != 0 ) { Read( stream, 14 ); continue; }
+            id = BitConverter.ToInt32( header, 4 );
+            Console.WriteLine( "AGKPanel: joined as id " + id );
+            Thread input = new Thread( () => SendInput( stream, id ) );
+            input.IsBackground = true;
+            input.Start();
+            continue;
+          }
+          //a message: [5][from][payload size] then [Type1][Type2][text length][text]
+          byte[] payload = Read( stream, BitConverter.ToInt32( Read( stream, 4 ), 0 ) );
+          string text = Encoding.UTF8.GetString( payload, 12, BitConverter.ToInt32( payload, 8 ) );
+          Console.WriteLine( "AGKPanel: message " + BitConverter.ToInt32( payload, 0 ) + " " + BitConverter.ToInt32( payload, 4 ) + " " + text );
+          if ( text == "END" ) { return 0; }
+        }
+      }
+      catch ( IOException ) {
+        Console.WriteLine( "AGKPanel: editor closed the connection" );
+        return 0;
       }
     }
 
@@ -64,9 +70,8 @@ namespace AGKPanel {
     static byte[] Read( NetworkStream stream, int length ) {
       byte[] buffer = new byte[length];
       for ( int got = 0, n; got < length; got += n ) {
-        try { n = stream.Read( buffer, got, length - got ); }
-        catch ( IOException ) { n = 0; }
-        if ( n == 0 ) { return null; }
+        n = stream.Read( buffer, got, length - got );
+        if ( n == 0 ) { throw new EndOfStreamException(); }
       }
       return buffer;
     }
