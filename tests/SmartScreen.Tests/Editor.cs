@@ -26,7 +26,7 @@ namespace SmartScreen.Tests {
       main.Start();
       Assert.True( WaitFor( () => AGKNet.parentForm != null && AGKNet.parentForm.IsHandleCreated ) );
       Form = AGKNet.parentForm;
-      On( () => { } );
+      On( () => { } ); // returns once the form's own loop runs, after its Load
       PlayerJoined = WaitFor( () => AGKNet.Client[0].flgInUse );
     }
 
