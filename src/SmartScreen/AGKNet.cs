@@ -149,8 +149,8 @@ namespace SmartScreen
 
 					if (!(Client[cIndex].workerSocket.Connected)) 
 					{
-						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
-							Client[cIndex].Clear();
+						Client[cIndex].workerSocket.Close();
+						Client[cIndex].Clear();
 						return;
 					}
        
@@ -182,8 +182,8 @@ namespace SmartScreen
 						Log.Add("Client " + cIndex + " disconnected  (6)");
 						Client[cIndex].workerSocket.Shutdown(SocketShutdown.Both);
 						Client[cIndex].workerSocket.Disconnect(true);
-						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
-							Client[cIndex].Clear();
+						Client[cIndex].workerSocket.Close();
+						Client[cIndex].Clear();
 						return;
 					} 
 					else if (Client[cIndex].PacketID == 5) 
@@ -203,8 +203,8 @@ namespace SmartScreen
 						Log.Add("Unknown Packet ID " + Client[cIndex].PacketID + " on client " + cIndex);
 						Client[cIndex].workerSocket.Shutdown(SocketShutdown.Both);
 						Client[cIndex].workerSocket.Disconnect(true);
-						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
-							Client[cIndex].Clear();
+						Client[cIndex].workerSocket.Close();
+						Client[cIndex].Clear();
 						return;
 					}
 
@@ -225,8 +225,8 @@ namespace SmartScreen
 					{
 						Log.Add("Unknown Packet ID " + Client[cIndex].PacketID + " on client " + cIndex);
 						Client[cIndex].workerSocket.Disconnect(true);
-						if (Client[cIndex].State == ClientStateEnum.Game && Client[cIndex].PartyIndex > 0) 
-							Client[cIndex].Clear();
+						Client[cIndex].workerSocket.Close();
+						Client[cIndex].Clear();
 					} 
 					else 
 					{
@@ -251,6 +251,10 @@ namespace SmartScreen
 					errRecord.Type1 = 120;
 					errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 					parentForm.processMessage(errRecord);
+				}
+				else 
+				{
+					Log.Add("Error_OnPacketIDReceived :  " + se.Message);
 				}
 			}
 			catch (Exception)
@@ -366,8 +370,13 @@ namespace SmartScreen
 					}
 
 					//if we need more data to make up the packet
-					if (dataLen == 16)
+					if (Client[cIndex].NeedLen == -1)
 					{
+						if (dataLen < 16)
+						{
+							Client[cIndex].workerSocket.BeginReceive(Client[cIndex].recvBuffer, 0,16, SocketFlags.Peek, pfnPacketData5CallBack, cIndex);
+							return;
+						}
 						int payloadLen = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,12);
 						if (payloadLen < 0 || payloadLen > Client[cIndex].recvBuffer.Length - 16)
 						{
@@ -381,9 +390,16 @@ namespace SmartScreen
 							return;
 						}
 						Client[cIndex].NeedLen = 16 + payloadLen;
+						Client[cIndex].RecvLen = 0;
 						Client[cIndex].workerSocket.BeginReceive(Client[cIndex].recvBuffer, 0,Client[cIndex].NeedLen, SocketFlags.None, pfnPacketData5CallBack, cIndex);
 						return;
 					}						
+					Client[cIndex].RecvLen += dataLen;
+					if (Client[cIndex].RecvLen < Client[cIndex].NeedLen)
+					{
+						Client[cIndex].workerSocket.BeginReceive(Client[cIndex].recvBuffer, Client[cIndex].RecvLen,Client[cIndex].NeedLen - Client[cIndex].RecvLen, SocketFlags.None, pfnPacketData5CallBack, cIndex);
+						return;
+					}
 					int PkID = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,16);
 					Log.Add("Got PacketID " + PkID);
 
@@ -438,7 +454,7 @@ namespace SmartScreen
 		{
 			try
 			{
-				if (cIndex == 0) return;
+				if (cIndex == -1) return;
 				Client[cIndex].pktResult.Result = Result;
 				Client[cIndex].pktResult.Data1 = Data1;
 				Client[cIndex].pktResult.Data2 = Data2;

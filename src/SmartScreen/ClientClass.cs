@@ -25,6 +25,7 @@ namespace SmartScreen
 
 		public int PacketID = 0;
 		public int NeedLen;
+		public int RecvLen;
 		
 		public PacketResult		pktResult;
 		public PacketMessage pktMessage;

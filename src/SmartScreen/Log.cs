@@ -7,6 +7,7 @@ namespace SmartScreen
 		private static System.IO.StreamWriter sw;
 		private static bool	logFileOpen = false;
 		public static frmSmartScreen parent;
+		private static object Add_Lock = new object();
       
 		//=======================================================================
 		public static void OpenLogFile(){
@@ -21,11 +22,13 @@ namespace SmartScreen
 
 		//=======================================================================
 		public static void Add(string text){
-			if (logFileOpen == false) {
-				OpenLogFile();
+			lock (Add_Lock) {
+				if (logFileOpen == false) {
+					OpenLogFile();
+				}
+				sw.WriteLine(text);
+				sw.Flush();
 			}
-			sw.WriteLine(text);
-			sw.Flush();
 		}
 	}
 }

@@ -41,11 +41,10 @@ namespace SmartScreen.Tests {
 
     [Fact]
     public void LeaveDisconnectsTheClient() {
-      // a slot left this way stays taken, so it must not be slot 0, the form's
-      using ( Player first = new Player() )
       using ( Player player = new Player() ) {
         player.Send( 6 );
         Assert.True( player.StreamEnds() );
+        Assert.True( Editor.WaitFor( () => !AGKNet.Client[player.Id - 1].flgInUse ) );
       }
     }
   }
