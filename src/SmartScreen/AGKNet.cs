@@ -214,7 +214,7 @@ namespace SmartScreen
 						Client[cIndex].workerSocket.Close();
 						Client[cIndex].Clear();
 						errRecord = new AGKmessage();
-						errRecord.Type1 = 120;
+						errRecord.Type1 = (int)PktMessageType1.ERROR;
 						errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 						parentForm.processMessage(errRecord);
 						return;
@@ -244,11 +244,11 @@ namespace SmartScreen
 			}
 			catch (SocketException se)
 			{
-				if (se.ErrorCode == 10054) 
+				if (se.ErrorCode == (int)SocketError.ConnectionReset) 
 				{
 					Client[cIndex].Clear();
 					errRecord = new AGKmessage();
-					errRecord.Type1 = 120;
+					errRecord.Type1 = (int)PktMessageType1.ERROR;
 					errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 					parentForm.processMessage(errRecord);
 				}
@@ -261,7 +261,7 @@ namespace SmartScreen
 			{
 				Client[cIndex].Clear();
 				errRecord = new AGKmessage();
-				errRecord.Type1 = 120;
+				errRecord.Type1 = (int)PktMessageType1.ERROR;
 				errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 				parentForm.processMessage(errRecord);
 			}
@@ -284,7 +284,7 @@ namespace SmartScreen
 						// Send a welcome message and the client index
 						System.BitConverter.GetBytes(1).CopyTo(Client[cIndex].sendBuffer,0);
 						System.BitConverter.GetBytes(cIndex + 1).CopyTo(Client[cIndex].sendBuffer,4);
-						Client[cIndex].workerSocket.Send(Client[cIndex].sendBuffer,8,0);
+						Client[cIndex].workerSocket.Send(Client[cIndex].sendBuffer,8,SocketFlags.None);
            
 						//Send the player ping too
 						System.BitConverter.GetBytes(cIndex + 1).CopyTo(Client[cIndex].pingBuffer3,20);
@@ -297,7 +297,7 @@ namespace SmartScreen
 						System.BitConverter.GetBytes(0).CopyTo(Client[cIndex].sendBuffer,18);
 						lock ( Client[cIndex].SocketLock)
 						{
-							Client[cIndex].workerSocket.Send(Client[cIndex].sendBuffer,22,0);
+							Client[cIndex].workerSocket.Send(Client[cIndex].sendBuffer,22,SocketFlags.None);
 						}
 						//Pass Game data
 						Client[cIndex].State = ClientStateEnum.Version;
@@ -308,7 +308,7 @@ namespace SmartScreen
 						{
 							lock ( Client[cIndex].SocketLock)
 							{
-								Client[cIndex].workerSocket.Send(Client[cIndex].pingBuffer3, 28,0);
+								Client[cIndex].workerSocket.Send(Client[cIndex].pingBuffer3, 28,SocketFlags.None);
 							}
 							Client[cIndex].LastPing = System.DateTime.Now.AddSeconds(0.5);
 						}
@@ -322,11 +322,11 @@ namespace SmartScreen
 				}
 				catch (SocketException se)
 				{
-					if (se.ErrorCode == 10054) 
+					if (se.ErrorCode == (int)SocketError.ConnectionReset) 
 					{
 						Client[cIndex].Clear();
 						AGKmessage errRecord = new AGKmessage();
-						errRecord.Type1 = 120;
+						errRecord.Type1 = (int)PktMessageType1.ERROR;
 						errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 						parentForm.processMessage(errRecord);
 					} 
@@ -339,7 +339,7 @@ namespace SmartScreen
 				{
 					Client[cIndex].Clear();
 					AGKmessage errRecord = new AGKmessage();
-					errRecord.Type1 = 120;
+					errRecord.Type1 = (int)PktMessageType1.ERROR;
 					errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 					parentForm.processMessage(errRecord);
 				}
@@ -363,7 +363,7 @@ namespace SmartScreen
 					{
 						Client[cIndex].Clear();
 						AGKmessage errRecord = new AGKmessage();
-						errRecord.Type1 = 120;
+						errRecord.Type1 = (int)PktMessageType1.ERROR;
 						errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 						parentForm.processMessage(errRecord);
 						return;
@@ -384,7 +384,7 @@ namespace SmartScreen
 							Client[cIndex].workerSocket.Close();
 							Client[cIndex].Clear();
 							AGKmessage errRecord = new AGKmessage();
-							errRecord.Type1 = 120;
+							errRecord.Type1 = (int)PktMessageType1.ERROR;
 							errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 							parentForm.processMessage(errRecord);
 							return;
@@ -423,11 +423,11 @@ namespace SmartScreen
 				}
 				catch (SocketException se)
 				{
-					if (se.ErrorCode == 10054) 
+					if (se.ErrorCode == (int)SocketError.ConnectionReset) 
 					{
 						Client[cIndex].Clear();
 						AGKmessage errRecord = new AGKmessage();
-						errRecord.Type1 = 120;
+						errRecord.Type1 = (int)PktMessageType1.ERROR;
 						errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 						parentForm.processMessage(errRecord);
 					} else 
@@ -439,7 +439,7 @@ namespace SmartScreen
 				{
 					Client[cIndex].Clear();
 					AGKmessage errRecord = new AGKmessage();
-					errRecord.Type1 = 120;
+					errRecord.Type1 = (int)PktMessageType1.ERROR;
 					errRecord.Msg = "Client " + cIndex.ToString() + " Disconnected";
 					parentForm.processMessage(errRecord);
 				}
@@ -465,7 +465,7 @@ namespace SmartScreen
 			{
 				Log.Add("Error_SendResult :  " + EX.Message);
 				AGKmessage errRecord = new AGKmessage();
-				errRecord.Type1 = 120;
+				errRecord.Type1 = (int)PktMessageType1.ERROR;
 				errRecord.Msg = EX.Message;
 				parentForm.processMessage(errRecord);
 			}
@@ -493,7 +493,7 @@ namespace SmartScreen
 			catch (Exception EX)
 			{
 				err = new AGKmessage();
-				err.Type1 = 120;
+				err.Type1 = (int)PktMessageType1.ERROR;
 				err.Msg = EX.Message;
 				parentForm.processMessage(err);
 			}

@@ -86,7 +86,7 @@ namespace SmartScreen
 					}
 					Log.Add(strDat);
 					Log.Add("   Length : " + length.ToString());
-					workerSocket.Send(buffer,length,0);
+					workerSocket.Send(buffer,length,SocketFlags.None);
 				}
 
 				DataCount += length;
