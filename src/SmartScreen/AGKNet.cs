@@ -33,7 +33,7 @@ namespace SmartScreen
       
 			try
 			{
-				for (I=0; I <= (int)Client.GetUpperBound(0); I++)
+				for (I=0; I <= Client.GetUpperBound(0); I++)
 				{
 					Client[I] = new ClientClass();
 				}

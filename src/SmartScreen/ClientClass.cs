@@ -42,9 +42,9 @@ namespace SmartScreen
 			System.BitConverter.GetBytes(0).CopyTo(pingBuffer3,4);
 			System.BitConverter.GetBytes(2).CopyTo(pingBuffer3,8);
 			System.BitConverter.GetBytes(1).CopyTo(pingBuffer3,12);
-			System.BitConverter.GetBytes((float)0.5).CopyTo(pingBuffer3,16);
+			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer3,16);
 			System.BitConverter.GetBytes(2).CopyTo(pingBuffer3,20);
-			System.BitConverter.GetBytes((float)0.5).CopyTo(pingBuffer3,24);
+			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer3,24);
 		}
 		//===========================================================================
 		public void Clear()
