@@ -287,7 +287,7 @@ namespace SmartScreen
 						Client[cIndex].workerSocket.Send(Client[cIndex].sendBuffer,8,SocketFlags.None);
            
 						//Send the player ping too
-						System.BitConverter.GetBytes(cIndex + 1).CopyTo(Client[cIndex].pingBuffer3,20);
+						System.BitConverter.GetBytes(cIndex + 1).CopyTo(Client[cIndex].pingBuffer,20);
 
 						//Request Version
 						System.BitConverter.GetBytes(1).CopyTo(Client[cIndex].sendBuffer,0);
@@ -308,7 +308,7 @@ namespace SmartScreen
 						{
 							lock ( Client[cIndex].SocketLock)
 							{
-								Client[cIndex].workerSocket.Send(Client[cIndex].pingBuffer3, 28,SocketFlags.None);
+								Client[cIndex].workerSocket.Send(Client[cIndex].pingBuffer, 28,SocketFlags.None);
 							}
 							Client[cIndex].LastPing = System.DateTime.Now.AddSeconds(0.5);
 						}
@@ -477,18 +477,18 @@ namespace SmartScreen
 			
 			try
 			{
-				AGKmessage agKmessage = new AGKmessage();
-				int heloff = 16;
-				agKmessage.Type1 = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,heloff);
-				heloff+=4;
-				agKmessage.Type2 = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,heloff);
-				heloff+=4;
-				int iStrLen = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,heloff);
-				heloff+=4;
-				if (iStrLen < 0 || iStrLen > Client[cIndex].recvBuffer.Length - heloff)
+				AGKmessage message = new AGKmessage();
+				int offset = 16;
+				message.Type1 = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,offset);
+				offset+=4;
+				message.Type2 = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,offset);
+				offset+=4;
+				int iStrLen = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,offset);
+				offset+=4;
+				if (iStrLen < 0 || iStrLen > Client[cIndex].recvBuffer.Length - offset)
 					throw new ArgumentOutOfRangeException("iStrLen");
-				agKmessage.Msg = System.Text.Encoding.UTF8.GetString(Client[cIndex].recvBuffer,heloff,iStrLen);
-				parentForm.processMessage(agKmessage);
+				message.Msg = System.Text.Encoding.UTF8.GetString(Client[cIndex].recvBuffer,offset,iStrLen);
+				parentForm.processMessage(message);
 			}
 			catch (Exception EX)
 			{

@@ -20,7 +20,7 @@ namespace SmartScreen
 		
 		public byte[] recvBuffer	= new byte[1400];
 		public byte[] sendBuffer	= new byte[1400];
-		public byte[] pingBuffer3	= new byte[100];
+		public byte[] pingBuffer	= new byte[100];
 		public Socket workerSocket;
 
 		public int PacketID = 0;
@@ -38,13 +38,13 @@ namespace SmartScreen
 			Clear();
 			pktResult = new PacketResult();
 			pktMessage = new PacketMessage();
-			System.BitConverter.GetBytes(6).CopyTo(pingBuffer3,0);
-			System.BitConverter.GetBytes(0).CopyTo(pingBuffer3,4);
-			System.BitConverter.GetBytes(2).CopyTo(pingBuffer3,8);
-			System.BitConverter.GetBytes(1).CopyTo(pingBuffer3,12);
-			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer3,16);
-			System.BitConverter.GetBytes(2).CopyTo(pingBuffer3,20);
-			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer3,24);
+			System.BitConverter.GetBytes(6).CopyTo(pingBuffer,0);
+			System.BitConverter.GetBytes(0).CopyTo(pingBuffer,4);
+			System.BitConverter.GetBytes(2).CopyTo(pingBuffer,8);
+			System.BitConverter.GetBytes(1).CopyTo(pingBuffer,12);
+			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer,16);
+			System.BitConverter.GetBytes(2).CopyTo(pingBuffer,20);
+			System.BitConverter.GetBytes(0.5F).CopyTo(pingBuffer,24);
 		}
 		//===========================================================================
 		public void Clear()

@@ -15,7 +15,7 @@ namespace SmartScreen
 			logFileOpen = true;
 		}
 		//=======================================================================
-		public static void openLogFile(string fileName){      
+		public static void OpenLogFile(string fileName){      
 			sw = new System.IO.StreamWriter(fileName,false);          
 			logFileOpen = true;
 		}
