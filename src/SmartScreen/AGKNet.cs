@@ -134,7 +134,6 @@ namespace SmartScreen
 		public static void OnPacketIDReceived(IAsyncResult asyn)
 		{
 			int				cIndex = 0;
-			int			dataLen = 0;
 			int			recvLen;
 			AGKmessage	errRecord;
 			
@@ -142,8 +141,6 @@ namespace SmartScreen
 			{
 				lock (OnPacketIDReceived_Lock)
 				{
-					dataLen = 100;
-
 					cIndex = (int)asyn.AsyncState;
 					if (Client[cIndex] == null || Client[cIndex].flgClosing) return;
 
@@ -154,7 +151,6 @@ namespace SmartScreen
 						return;
 					}
        
-					dataLen = 200;
 					recvLen = Client[cIndex].workerSocket.EndReceive(asyn);
 					if (recvLen==0) 
 					{
@@ -165,10 +161,8 @@ namespace SmartScreen
 						return;
 					}
        
-					dataLen = 210;
 					// Note that dataLen = 4 because we are expecting a packet ID (16 byte packets have 4 byte packet ID)
 					Client[cIndex].PacketID = System.BitConverter.ToInt32(Client[cIndex].recvBuffer,0);
-					dataLen = 300;
 					Client[cIndex].NeedLen = -1; //Start off with -1 as Unrecognised Packet ID
 					if (Client[cIndex].State == ClientStateEnum.InitGetName) 
 					{
@@ -220,7 +214,6 @@ namespace SmartScreen
 						return;
 					}
 
-					dataLen = 400;
 					if (Client[cIndex].NeedLen == -1) 
 					{
 						Log.Add("Unknown Packet ID " + Client[cIndex].PacketID + " on client " + cIndex);
@@ -239,7 +232,6 @@ namespace SmartScreen
 							Client[cIndex].workerSocket.BeginReceive(Client[cIndex].recvBuffer, 0,Client[cIndex].NeedLen, SocketFlags.None, pfnPacketDataCallBack, cIndex);
 						}
 					}
-					dataLen = 500;
 				}
 			}
 			catch (SocketException se)
